@@ -43,6 +43,7 @@ public class GameController : MonoBehaviour
 		// The level lasts 90 s measured from level load. timeleft is static and keeps its last
 		// value until the first Update runs.
 		savetime = 90f;
+		Time.timeScale = 1;
 		print (timeleft);
 		
 		str.fontSize = (int)(Screen.width * 0.02f);
@@ -77,7 +78,6 @@ public class GameController : MonoBehaviour
 
 	public void RestartButton ()
 	{
-        // Time.timeScale is never set back to 1 by resume or by a scene load in this class.
         Time.timeScale = 0;
         pausemenu = true;
 	}
@@ -163,6 +163,7 @@ public class GameController : MonoBehaviour
             if (GUI.Button(new Rect(Screen.width * 0.6f, Screen.height * 0.75f, Screen.width * 0.15f, Screen.width * 0.06f), string.Empty, resume))
             {
                 pausemenu = false;
+                Time.timeScale = 1;
             }
 
             if (GUI.Button(new Rect(Screen.width * 0.425f, Screen.height * 0.75f, Screen.width * 0.15f, Screen.width * 0.06f), string.Empty, restart))
@@ -195,7 +196,15 @@ public class GameController : MonoBehaviour
 			} else if ((PlayerPrefs.GetInt ("Level") == 3) && SceneManager.GetActiveScene().buildIndex == 4) {
 				PlayerPrefs.SetInt ("Level", 4);
 			} 
-		
+		// The menu's progress: the map in MyMenu.levels unlocks its next level, and its level list
+		// opens on the next menu load.
+		int[] picked = { 0, MyMenu.levelsno, MyMenu.levels2no, MyMenu.levels3no, MyMenu.levels4no, MyMenu.levels5no, MyMenu.levels6no };
+		if (MyMenu.levels > 0) {
+			if (PlayerPrefs.GetInt ("map" + MyMenu.levels + "levels") == picked [MyMenu.levels] - 1) {
+				PlayerPrefs.SetInt ("map" + MyMenu.levels + "levels", picked [MyMenu.levels]);
+			}
+			MyMenu.Complete = MyMenu.levels;
+		}
 
 		PlayerPrefs.Save ();
 		Time.timeScale = 1;

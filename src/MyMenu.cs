@@ -73,10 +73,6 @@ public class MyMenu : MonoBehaviour
         // GetInt returns 0 for a missing key, so this stores 0 on the first run and leaves an
         // existing balance unchanged.
         PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins"));
-        // This write comes before the check below, so "sound" always reads 1 there and Awake
-        // always takes the sound-on branch. A 0 saved by Sound() does not carry into the next
-        // Awake.
-        PlayerPrefs.SetInt("sound", 1);
         source = GetComponent<AudioSource>();
 
         if (PlayerPrefs.GetInt("sound", -1) == -1)
