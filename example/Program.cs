@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -60,7 +61,7 @@ public static class Host
                     else Engine.Click(drawn.rect.center);
                     break;
                 case "wait":
-                    for (float t = float.Parse(words[1]); t > Step / 2; t -= Step) Engine.Frame(Step);
+                    for (float t = float.Parse(words[1], CultureInfo.InvariantCulture); t > Step / 2; t -= Step) Engine.Frame(Step);
                     return;
                 case "show": Show(); return;
                 default: Debug.Log("Unknown command " + words[0]); return;

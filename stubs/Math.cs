@@ -7,7 +7,6 @@ namespace UnityEngine
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 
         public static Vector3 zero => new Vector3(0, 0, 0);
-        public static Vector3 up => new Vector3(0, 1, 0);
         public static Vector3 forward => new Vector3(0, 0, 1);
         public float magnitude => MathF.Sqrt(Dot(this, this));
         public Vector3 normalized => magnitude > 0 ? this / magnitude : zero;

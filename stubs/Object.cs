@@ -140,7 +140,7 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+        public string tag => gameObject.tag;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();
         public void SendMessage(string methodName, SendMessageOptions options = SendMessageOptions.RequireReceiver) => gameObject.SendMessage(methodName, options);

@@ -22,7 +22,6 @@ namespace UnityEngine
     {
         public Collider collider;
         public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
     }
 
     public struct RaycastHit

@@ -21,6 +21,7 @@ public abstract class GameTest
         foreach (var type in typeof(MyMenu).Assembly.GetTypes())
             foreach (var f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
                 if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+        Debug.Flush();
         Console.SetOut(log);
         UnityEngine.Random.InitState(1);
         Host.Boot(null);
