@@ -200,8 +200,10 @@ public class GameController : MonoBehaviour
 		// opens on the next menu load.
 		int[] picked = { 0, MyMenu.levelsno, MyMenu.levels2no, MyMenu.levels3no, MyMenu.levels4no, MyMenu.levels5no, MyMenu.levels6no };
 		if (MyMenu.levels > 0) {
-			if (PlayerPrefs.GetInt ("map" + MyMenu.levels + "levels") == picked [MyMenu.levels] - 1) {
-				PlayerPrefs.SetInt ("map" + MyMenu.levels + "levels", picked [MyMenu.levels]);
+			string map = "map" + MyMenu.levels + "levels";
+			int level = picked [MyMenu.levels];
+			if (PlayerPrefs.GetInt (map) == level - 1) {
+				PlayerPrefs.SetInt (map, level);
 			}
 			MyMenu.Complete = MyMenu.levels;
 		}

@@ -28,11 +28,7 @@ namespace UnityEngine
 
         public static void Reset()
         {
-            DestroyAll();
-            invokes.Clear();
-            doomed.Clear();
-            Physics.Reset();
-            GUI.drawn.Clear();
+            ClearScene();
             Time.time = Time.timeSinceLevelLoad = fixedTimeLeft = 0;
             Time.timeScale = 1;
             Time.fixedDeltaTime = 0.02f;
@@ -92,11 +88,7 @@ namespace UnityEngine
 
         static void LoadScene()
         {
-            DestroyAll();
-            invokes.Clear();
-            doomed.Clear();
-            Physics.Reset();
-            GUI.drawn.Clear();
+            ClearScene();
             SceneManager.active = new Scene { buildIndex = sceneToLoad };
             sceneToLoad = -1;
             Time.timeSinceLevelLoad = 0;
@@ -108,9 +100,14 @@ namespace UnityEngine
                 if (go.transform.parent == null && go.activeInHierarchy) Wake(go);
         }
 
-        static void DestroyAll()
+        /// <summary>Destroys every object, with its pending invokes, destroys, contacts and GUI records.</summary>
+        static void ClearScene()
         {
             foreach (var go in objects.ToArray()) DestroyNow(go);
+            invokes.Clear();
+            doomed.Clear();
+            Physics.Reset();
+            GUI.drawn.Clear();
         }
 
         static void DestroyNow(GameObject go)
@@ -135,7 +132,7 @@ namespace UnityEngine
         }
 
         static IEnumerable<MonoBehaviour> Running() =>
-            Active().ToArray().SelectMany(go => go.components.OfType<MonoBehaviour>().ToArray()).Where(b => b.enabled && b.gameObject.activeInHierarchy);
+            Active().ToArray().SelectMany(go => go.components.OfType<MonoBehaviour>().ToArray()).Where(b => b.enabled);
 
         static void StartAll()
         {
