@@ -32,9 +32,10 @@ public class LevelTests : GameTest
     public void PauseStopsTheLevelUntilResume()
     {
         StartLevel();
-        Run("call GameController.RestartButton", "wait 1");
-        Assert.True(Drawn("paused"));
+        Run("call GameController.RestartButton");
         var x = Enemy1.transform.position.x;
+        Run("wait 1");
+        Assert.True(Drawn("paused"));
         Assert.Equal(x, Enemy1.transform.position.x);
         Run("gui resume", "wait 1");
         Assert.InRange(Enemy1.transform.position.x - x, 0.9f, 1.1f);
