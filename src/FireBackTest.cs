@@ -47,6 +47,7 @@ public class FireBackTest : AS_BulletHiter {
     void Start()
     {
         once = true;
+        isHitBody = false;
         PanIdle = TrigAnim;
         // First return fire comes 4 to 10 seconds after the first hit.
         timer = Random.Range(4f, 10f);
@@ -118,6 +119,10 @@ public class FireBackTest : AS_BulletHiter {
             // While attacking, Attack is queued once per physics step; BulletFire's nextFire check
             // holds shots to one per fireRate, 0.4 s.
             Invoke("Attack", 00f);
+        }
+        else
+        {
+            isDrawBloodTexture = false;
         }
     }
 

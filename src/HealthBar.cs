@@ -38,9 +38,8 @@ public class HealthBar : MonoBehaviour {
             }
         }
 
-        else
+        if (HealthBarSlider.value <= 0)
         {
-            // Set by a hit on an already empty bar, not by the hit that empties it.
             isGameOver = true;
         }
 

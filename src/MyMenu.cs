@@ -451,6 +451,7 @@ public class MyMenu : MonoBehaviour
             }
             else
             {
+                Coinspanel.SetActive(true);
                 AdsManager.Instance.showBanner();
             }
             isQuit = !isQuit;
@@ -722,6 +723,7 @@ public class MyMenu : MonoBehaviour
         {
             PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") - 500);
             PlayerPrefs.SetInt("Weapon1", 1);
+            Coins.text = PlayerPrefs.GetInt("TotalCoins").ToString();
             buy1btn.SetActive(false);
         }
     }
@@ -734,6 +736,7 @@ public class MyMenu : MonoBehaviour
         {
             PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") - 700);
             PlayerPrefs.SetInt("Weapon2", 1);
+            Coins.text = PlayerPrefs.GetInt("TotalCoins").ToString();
             buy2btn.SetActive(false);
         }
     }

@@ -67,9 +67,8 @@ public class bulletRotation : MonoBehaviour
 		if (animalForDist != null) {
 			animalForDist.GetComponent<iMove>().Stop();
 			animalForDist.GetComponent<iMove>().enabled=false;
-			// Within ActivationDistance of the player the slow-motion camera is started, and it is
-			// re-triggered on every frame the enemy stays in range.
-			if (Vector3.Distance (playerForDist.position, animalForDist.position) <= ActivationDistance) {
+			// Within ActivationDistance of the player the slow-motion camera is started, once.
+			if (isFollowing && Vector3.Distance (playerForDist.position, animalForDist.position) <= ActivationDistance) {
 				camerSlowMo.uni ();
 				camerSlowMo.delay ();
 				isFollowing = false;
@@ -132,7 +131,7 @@ public class bulletRotation : MonoBehaviour
 			print ("cloide");
 			Invoke("dess",0.8f);
 		}
-		if (col.gameObject.tag == "untagged") {
+		if (col.gameObject.tag == "Untagged") {
 			Gun.scopedis = false;
 			Gun.EndSlowMobullet = false;
 			isFollowing = false;
@@ -174,6 +173,7 @@ public class bulletRotation : MonoBehaviour
 	void dest()
 	{
 		Time.timeScale = 1;
+		Time.fixedDeltaTime = 0.02f * Time.timeScale;
 		Destroy (this.gameObject); 
 	}
     /// <summary>

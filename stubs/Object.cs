@@ -201,6 +201,7 @@ namespace UnityEngine
             get => parentTransform;
             set
             {
+                if (destroyed) throw new InvalidOperationException(name + " has been destroyed");
                 var p = position;
                 var r = rotation;
                 parentTransform?.children.Remove(this);

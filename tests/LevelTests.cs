@@ -118,6 +118,16 @@ public class LevelTests : GameTest
         Run("wait 1");
         Assert.Null(Object("Bullet(Clone)"));
         Assert.NotNull(Enemy1);
+        Assert.DoesNotContain("Error", Log());
+    }
+
+    [Fact]
+    public void ShotEndsOnAnUntaggedObject()
+    {
+        StartLevel();
+        new GameObject("Wall").AddComponent<CapsuleCollider>().transform.position = new Vector3(0, 1, 6);
+        Run("wait 1.5", "call Gun.Fire", "wait 1.5");
+        Assert.Null(Object("Bullet(Clone)"));
     }
 
     [Fact]
@@ -141,6 +151,8 @@ public class LevelTests : GameTest
         Assert.Equal("hit", AudioSource.playedAtPoint.name);
         Assert.True(FireBackTest.isHitBody);
         Assert.NotNull(Object("HitParticle(Clone)"));
+        Run("call GameController.RestartButton", "gui restart");
+        Assert.False(FireBackTest.isHitBody);
     }
 
     [Fact]
@@ -254,7 +266,7 @@ public class LevelTests : GameTest
         Assert.Equal(Color.white, Find<UnityEngine.UI.Image>().color);
         Run("call HealthBar.Damage");
         Assert.Equal(Color.red, Find<UnityEngine.UI.Image>().color);
-        Run("call HealthBar.Damage", "call HealthBar.Damage");
+        Run("call HealthBar.Damage");
         Assert.Equal(0, slider.value);
         Assert.Contains("Game is over", Log());
     }
