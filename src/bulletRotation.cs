@@ -25,7 +25,7 @@ public class bulletRotation : MonoBehaviour
 	/// <summary>
 	/// Set in Awake, so it refers to the most recently spawned bullet.
 	/// </summary>
-	public static bulletRotation insctance;
+	public static bulletRotation instance;
 	RaycastHit hit;
 
 	public string DamageMethodName = "ApplyDamage";
@@ -40,7 +40,7 @@ public class bulletRotation : MonoBehaviour
 	public int ActivationDistance1 = 30;
 	void Awake()
 	{
-		insctance = this;
+		instance = this;
 		isFollowing = true;
 		print (gameObject.name);
 		rigid = GetComponent<Rigidbody> ();
@@ -69,8 +69,8 @@ public class bulletRotation : MonoBehaviour
 			animalForDist.GetComponent<iMove>().enabled=false;
 			// Within ActivationDistance of the player the slow-motion camera is started, once.
 			if (isFollowing && Vector3.Distance (playerForDist.position, animalForDist.position) <= ActivationDistance) {
-				camerSlowMo.uni ();
-				camerSlowMo.delay ();
+				camerSlowMo.detach ();
+				camerSlowMo.destroyLater ();
 				isFollowing = false;
 			}
 		}
@@ -85,8 +85,8 @@ public class bulletRotation : MonoBehaviour
 		// Any trigger contact brings time back to normal speed before the camera and gun flags are
 		// reset.
 		Time.timeScale = 1;
-		camerSlowMo.uni ();
-		camerSlowMo.delay ();
+		camerSlowMo.detach ();
+		camerSlowMo.destroyLater ();
 		Gun.fire = false;
 		isFollowing=false;
 		if (col.gameObject.tag == "Finish") {

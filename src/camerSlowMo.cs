@@ -1,12 +1,11 @@
-using System;
 using UnityEngine;
 
 public class camerSlowMo : MonoBehaviour
 {
 	private void Start()
 	{
-		// uni and delay need some instance's Start to run first.
-		camerSlowMo.cam = GameObject.Find("cameraPos").transform;
+		// detach and destroyLater need some instance's Start to run first.
+		cam = GameObject.Find("cameraPos").transform;
 	}
 
 	private void Update()
@@ -15,18 +14,18 @@ public class camerSlowMo : MonoBehaviour
 
 	public void stop()
 	{
-		bulletRotation.insctance.AnimationFunction();
+		bulletRotation.instance.AnimationFunction();
 	}
 
-	public static void uni()
+	public static void detach()
 	{
-		camerSlowMo.cam.parent = null;
+		cam.parent = null;
 	}
 
-	public static void delay()
+	public static void destroyLater()
 	{
 		// Removed 1.5 seconds later.
-		UnityEngine.Object.Destroy(camerSlowMo.cam.gameObject, 1.5f);
+		Destroy(cam.gameObject, 1.5f);
 	}
 
 	public static Transform cam;
