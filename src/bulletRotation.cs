@@ -46,7 +46,7 @@ public class bulletRotation : MonoBehaviour
 		rigid = GetComponent<Rigidbody> ();
 		// Expects at least three children; child 2 is taken as the camera mount and child 0 as the
 		// spinning model.
-		MycameraPos = transform.GetChild (2).transform;
+		MycameraPos = transform.GetChild (2);
 
 		print (transform.GetChild (0).gameObject.name);
 		bullet = transform.GetChild (0).gameObject;
@@ -56,7 +56,6 @@ public class bulletRotation : MonoBehaviour
 		// Force is added every physics step, so the bullet keeps accelerating for as long as it
 		// lives.
 		GetComponent<Rigidbody> ().AddForce (transform.forward * 50);
-		Vector3 direction = transform.TransformDirection (Vector3.forward);
 	}
 	void Update ()
 	{
@@ -116,7 +115,7 @@ public class bulletRotation : MonoBehaviour
 
 			SendMessageUpwards (DoHitMethodName, SendMessageOptions.DontRequireReceiver);
 			
-			GameObject obj = Instantiate (blood, transform.position, Quaternion.identity)as GameObject;
+			Instantiate (blood, transform.position, Quaternion.identity);
 			// Time drops to 0.4 and is back to 1 when dest runs; that Invoke uses scaled time, so
 			// it fires after about 0.625 real seconds.
 			DestSlowMotion ();
