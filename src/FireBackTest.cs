@@ -18,7 +18,7 @@ public class FireBackTest : AS_BulletHiter {
     public Transform Myself;
     private Transform player;
     public Transform[] FirePositions;
-    private float stopMiniTankFireing;
+    private float holdFireUntil;
     private float nextFire;
     public Transform bullet;
     public Transform bulletPosition;
@@ -59,7 +59,7 @@ public class FireBackTest : AS_BulletHiter {
 
         if (Myself == null)
         {
-            Myself = this.gameObject.transform;
+            Myself = transform;
         }
     }
 
@@ -118,7 +118,7 @@ public class FireBackTest : AS_BulletHiter {
         {
             // While attacking, Attack is queued once per physics step; BulletFire's nextFire check
             // holds shots to one per fireRate, 0.4 s.
-            Invoke("Attack", 00f);
+            Invoke("Attack", 0);
         }
         else
         {
@@ -136,7 +136,7 @@ public class FireBackTest : AS_BulletHiter {
 
     void Attack()
     {
-        if (Time.time > stopMiniTankFireing)
+        if (Time.time > holdFireUntil)
         {
             Invoke("BulletFire", 0);
         }
@@ -204,9 +204,7 @@ public class FireBackTest : AS_BulletHiter {
     {
         if (Time.time > nextFire)
         {
-            Quaternion rotation;
-            rotation = Quaternion.LookRotation(player.position - RootObject.transform.position);
-            Transform BulletObj = Instantiate(bullet, bulletPosition.position, rotation) as Transform;
+            Transform BulletObj = Instantiate(bullet, bulletPosition.position, Quaternion.LookRotation(player.position - RootObject.transform.position));
 
             // Each enemy bullet ignores this enemy's own collider so it does not hit its shooter.
             // It lives for 0.5 s.
@@ -220,7 +218,7 @@ public class FireBackTest : AS_BulletHiter {
             if (countBullets > Random.Range(4, 10))
             {
                 countBullets = 0;
-                stopMiniTankFireing = 3 + Time.time;
+                holdFireUntil = 3 + Time.time;
                 isattack = false;
 
 
@@ -232,8 +230,7 @@ public class FireBackTest : AS_BulletHiter {
     }
     void Spark()
     {
-        GameObject SparkObj = Instantiate(flame, flamePos.transform.position, flamePos.transform.rotation) as GameObject;
         // The muzzle flash is destroyed almost at once, so it is visible for about a frame.
-        Destroy(SparkObj, 0.000007f);
+        Destroy(Instantiate(flame, flamePos.position, flamePos.rotation), 0.000007f);
     }
 }
