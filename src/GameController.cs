@@ -94,9 +94,9 @@ public class GameController : MonoBehaviour
 		if (!isGameOver && !isMissionComplete && !pausemenu) {
 			GUI.DrawTexture (new Rect (Screen.width * 0.01f, Screen.height * 0.05f, Screen.width * 0.15f, Screen.width * 0.032f), EnemyBack);
 			GUI.DrawTexture (new Rect (Screen.width * 0.01f, Screen.height * 0.075f + Screen.width * 0.032f, Screen.width * 0.15f, Screen.width * 0.032f), TimeBack);
-			GUI.Label (new Rect (Screen.width * 0.05f, Screen.height * 0.075f + Screen.width * 0.032f, Screen.width * 0.15f, Screen.width * 0.032f), string.Empty + timeleft.ToString("0"), str);
+			GUI.Label (new Rect (Screen.width * 0.05f, Screen.height * 0.075f + Screen.width * 0.032f, Screen.width * 0.15f, Screen.width * 0.032f), timeleft.ToString("0"), str);
 		} else if (isGameOver) {
-            GUI.DrawTexture(new Rect(Screen.width * 0, 0, Screen.width, Screen.height), failed);
+            GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), failed);
 
             GUI.Label(new Rect(Screen.width * 0.475f, Screen.height * 0.4f, Screen.width * 0.15f, Screen.width * 0.032f), ": " + enemyDown.ToString(), str2);
             GUI.Label(new Rect(Screen.width * 0.475f, Screen.height * 0.4675f, Screen.width * 0.15f, Screen.width * 0.032f), ": " + (enemyDown*2).ToString(), str2);
@@ -117,7 +117,7 @@ public class GameController : MonoBehaviour
 				SceneManager.LoadScene (0);
             }
         } else if (isMissionComplete) {
-            GUI.DrawTexture(new Rect(Screen.width * 0, 0, Screen.width, Screen.height), complete);
+            GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), complete);
             GUI.Label(new Rect(Screen.width * 0.475f, Screen.height * 0.4f, Screen.width * 0.15f, Screen.width * 0.032f), ": " + enemyDown.ToString(), str2);
             GUI.Label(new Rect(Screen.width * 0.475f, Screen.height * 0.4675f, Screen.width * 0.15f, Screen.width * 0.032f), ": " + (enemyDown*2).ToString(), str2);
             GUI.Label(new Rect(Screen.width * 0.475f, Screen.height * 0.535f, Screen.width * 0.15f, Screen.width * 0.032f), ": " + ((int)timeleft).ToString(), str2);
@@ -154,7 +154,7 @@ public class GameController : MonoBehaviour
 
         if (pausemenu)
         {
-            GUI.DrawTexture(new Rect(Screen.width * 0, 0, Screen.width, Screen.height), paused);
+            GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), paused);
             GUI.Label(new Rect(Screen.width * 0.475f, Screen.height * 0.4f, Screen.width * 0.15f, Screen.width * 0.032f), ": " + enemyDown.ToString(), str2);
             GUI.Label(new Rect(Screen.width * 0.475f, Screen.height * 0.4675f, Screen.width * 0.15f, Screen.width * 0.032f), ": " + (enemyDown*2).ToString(), str2);
             GUI.Label(new Rect(Screen.width * 0.475f, Screen.height * 0.535f, Screen.width * 0.15f, Screen.width * 0.032f), ": " + ((int)timeleft).ToString(), str2);
